@@ -92,7 +92,7 @@ public class SettingsMenu : MonoBehaviour
 
     public void OpenMoreGames()
     {
-
+        Application.OpenURL("http://valradorgames.com");
     }
 
 }
