@@ -18,7 +18,13 @@ namespace UnityEngine
     public static class Application
     {
         public static string version = "1.0";
-        public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "WordTiles");
+        private static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "WordTiles");
+
+        public static string persistentDataPath
+        {
+            get { return Directory.CreateDirectory(dataPath).FullName; }
+            set { dataPath = value; }
+        }
 
         public static RuntimePlatform platform
         {
@@ -109,9 +115,8 @@ namespace UnityEngine
 
         public static void Save()
         {
-            Dictionary<string, float> current = Values;
-            Directory.CreateDirectory(Application.persistentDataPath);
-            File.WriteAllText(file, JsonSerializer.Serialize(current));
+            string json = JsonSerializer.Serialize(Values);
+            File.WriteAllText(file, json);
         }
     }
 
