@@ -130,7 +130,7 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : TextAsset
         {
             string[] files = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Resources"), path + ".*");
-            return (T)new TextAsset { name = path, text = File.ReadAllText(files[0]) };
+            return (T)new TextAsset { text = File.ReadAllText(files[0]) };
         }
     }
 
