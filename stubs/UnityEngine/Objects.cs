@@ -41,7 +41,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
-            GameObject root = original as GameObject ?? ((Component)(Object)original).gameObject;
+            GameObject root = original as GameObject ?? (original as Component).gameObject;
             Copy(root, parent, copies);
             foreach (Object copy in copies.Values)
             {
