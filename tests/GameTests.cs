@@ -145,7 +145,8 @@ public class GameTests : IDisposable
     {
         Play("press ShareScreenshot.ShareScreenshotMethod");
         string png = Directory.GetFiles(Application.persistentDataPath, "*.png").Single();
-        Assert.Contains("putExtra(android.content.Intent.EXTRA_STREAM, android.net.Uri.fromFile(java.io.File(" + png + ")))", log.ToString());
+        Assert.Contains("putExtra(android.content.Intent.EXTRA_STREAM, androidx.core.content.FileProvider.getUriForFile("
+            + "com.unity3d.player.UnityPlayer.currentActivity, com.valradorgames.wordtiles.fileprovider, java.io.File(" + png + "))).addFlags(1)", log.ToString());
         Assert.Contains("currentActivity.startActivity(android.content.Intent.createChooser(", log.ToString());
     }
 

@@ -1,6 +1,8 @@
 // Stand-in for Unity's bridge to Android (AndroidJavaClass, AndroidJavaObject, AndroidJNI): a stand-in device that keeps
-// each call with its arguments, so that a call on an object such as startActivity writes out the whole object it was given.
+// each call with its arguments, so that a call on an object such as startActivity writes out the whole object it was given,
+// and that answers the Android constants the game reads.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -33,6 +35,11 @@ namespace UnityEngine
 
     public class AndroidJavaClass : AndroidJavaObject
     {
+        private static readonly Dictionary<string, int> constants = new Dictionary<string, int>
+        {
+            { "android.content.Intent.FLAG_GRANT_READ_URI_PERMISSION", 1 }
+        };
+
         public AndroidJavaClass(string className) : base(className)
         {
             name = className;
@@ -40,6 +47,10 @@ namespace UnityEngine
 
         public T GetStatic<T>(string fieldName)
         {
+            if (typeof(T) == typeof(int))
+            {
+                return (T)(object)constants[name + "." + fieldName];
+            }
             return (T)(typeof(T) == typeof(string) ? name + "." + fieldName : (object)new AndroidJavaClass(name + "." + fieldName));
         }
 

@@ -18,6 +18,7 @@ namespace UnityEngine
     public static class Application
     {
         public static string version = "1.0";
+        public static string identifier = "com.valradorgames.wordtiles";
         private static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "WordTiles");
 
         public static string persistentDataPath
