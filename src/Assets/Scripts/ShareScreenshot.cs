@@ -65,7 +65,6 @@ public class ShareScreenshot : MonoBehaviour
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
         AndroidJavaClass fileProviderClass = new AndroidJavaClass("androidx.core.content.FileProvider");
-        AndroidJavaClass fileClass = new AndroidJavaClass("java.io.File");
         AndroidJavaObject fileObject = new AndroidJavaObject("java.io.File", destination);
 
 

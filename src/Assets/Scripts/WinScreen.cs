@@ -119,7 +119,6 @@ public class WinScreen : MonoBehaviour
         float starTime = 0.8f;
         if (thisLevel.extraWords.Length > 0 && thisLevel.extraWords[0] != string.Empty)
         {
-            int words = thisLevel.extraWords.Length;
             for (int w = 0; w < thisLevel.extraWords.Length; w++)
             {
                 Stars[w].HideObjectEndScreen();
