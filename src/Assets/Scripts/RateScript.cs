@@ -28,12 +28,12 @@ public class RateScript : MonoBehaviour
                 this.gameObject.SetActive(true);
                 Data.text = "Are you enjoying";
                 Data2.text = "<b>Word Tiles?</b>";
-                ScaleImage i = this.gameObject.GetComponent<ScaleImage>();
-                if (i == null)
+                ScaleImage tween = this.gameObject.GetComponent<ScaleImage>();
+                if (tween == null)
                 {
-                    i = this.gameObject.AddComponent<ScaleImage>();
+                    tween = this.gameObject.AddComponent<ScaleImage>();
                 }
-                i.SetTweenFowrad(trans);
+                tween.SetTweenFowrad(trans);
                 isDoYouLikeScreen = true;
             }
         }
@@ -65,12 +65,12 @@ public class RateScript : MonoBehaviour
 
     public void CloseRateScreen()
     {
-        ScaleImage i = this.gameObject.GetComponent<ScaleImage>();
-        if (i == null)
+        ScaleImage tween = this.gameObject.GetComponent<ScaleImage>();
+        if (tween == null)
         {
-            i = this.gameObject.AddComponent<ScaleImage>();
+            tween = this.gameObject.AddComponent<ScaleImage>();
         }
-        i.SetTweenBack(trans, HideRate);
+        tween.SetTweenBack(trans, HideRate);
         AudioScript.instance.PlaySound(1);
         PlayerPrefs.SetInt("rate", 1);
         PlayerPrefs.Save();

@@ -23,13 +23,13 @@ public class SettingsMenu : MonoBehaviour
             MusicToggle.isOn = AudioScript.instance.CurrentMusicVolume > 0;
             versions.text = "Version: " + Application.version;
             this.gameObject.SetActive(true);
-            TweenPosition i = this.gameObject.GetComponent<TweenPosition>();
-            if (i == null)
+            TweenPosition tween = this.gameObject.GetComponent<TweenPosition>();
+            if (tween == null)
             {
-                i = this.gameObject.AddComponent<TweenPosition>();
+                tween = this.gameObject.AddComponent<TweenPosition>();
             }
             transform.position = new Vector3(0, +2000);
-            i.SetTween(new Vector3(0, 0), false, false);
+            tween.SetTween(new Vector3(0, 0), false, false);
             AudioScript.instance.PlaySound(0);
         }
     }
@@ -38,13 +38,13 @@ public class SettingsMenu : MonoBehaviour
     {
         if (transform.position.y == 0)
         {
-            TweenPosition w = this.gameObject.GetComponent<TweenPosition>();
-            if (w == null)
+            TweenPosition tween = this.gameObject.GetComponent<TweenPosition>();
+            if (tween == null)
             {
-                w = this.gameObject.AddComponent<TweenPosition>();
+                tween = this.gameObject.AddComponent<TweenPosition>();
             }
             transform.position = new Vector3(0, 0);
-            w.SetTween(new Vector3(0, -2000), false, false, Finshed);
+            tween.SetTween(new Vector3(0, -2000), false, false, Finshed);
             AudioScript.instance.PlaySound(1);
         }
     }
